@@ -2,6 +2,8 @@ using System;
 using UnityEngine.Purchasing;
 using UnityEngine;
 using Object = System.Object;
+using ConsoliPELDERIXUtills = ConsoliGSSUtills;
+using PELDERIXInAppPurchases = GSSInAppPurchases;
 
 
 public class MyStoreHandler : MonoBehaviour  , IGSSInAppPurchases  {
