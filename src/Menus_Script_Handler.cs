@@ -168,7 +168,6 @@ public class  Menus_Script_Handler : MonoBehaviour{
 		// Stored volume and music settings default to full (1) when nothing is saved.
 		SoundManager_Script._instance.set_AudioListinerVolume(PlayerPrefs.GetFloat("savedVolume",1f));
 		SoundManager_Script._instance.set_AudioListinerMusic(PlayerPrefs.GetFloat("savedMusicVolume",1f));
-		SoundManager_Script._instance.gameObject.transform.GetChild(0).GetComponent<AudioSource>().volume = 1;
         
 		MyStoreHandler.myStoreInstance.RemoveAdsButton = removeAdsButton;       //将ads赋值给商店处理的removeAdsButton
 		MyStoreHandler.myStoreInstance.unlockAllButton = unlockAllButton;       //将unlockAllButton赋值给商店处理的unlockAllButton
