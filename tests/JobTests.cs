@@ -55,7 +55,7 @@ public class JobTests {
 		string[] checks = { "Low Check", "Medium Check", "High Check" };
 		for (int quality = 1; quality <= 3; quality++) {
 			game.Do("send Menus changeQuality_Settings " + quality);
-			Assert.Equal(quality * 2 - 1, QualitySettings.level);
+			Assert.Equal(quality * 2 - 1, QualitySettings.GetQualityLevel());
 			for (int i = 0; i < 3; i++) Assert.Equal(i == quality - 1, game.Active("Menus/Settings/" + checks[i]));
 		}
 		game.Do("send Menus settingsDialoug false");
