@@ -35,7 +35,6 @@ namespace org.roid.sharp {
 	/// <summary>The ad plugin: banner, interstitial and rewarded video, and the exit dialog.</summary>
 	public class ILBridge {
 		static string videoObject, videoMethod, videoArgument;
-		public static bool bannerShown;
 
 		public static void exit(object activity) { Engine.Print("Exit"); Engine.quit = true; }
 
@@ -43,8 +42,8 @@ namespace org.roid.sharp {
 			videoObject = gameObjectName; videoMethod = methodName; videoArgument = argument;
 		}
 
-		public static void showBanner() { bannerShown = true; Engine.Print("Ad: banner"); }
-		public static void hideBanner() { bannerShown = false; Engine.Print("Ad: banner hidden"); }
+		public static void showBanner() { Engine.Print("Ad: banner"); }
+		public static void hideBanner() { Engine.Print("Ad: banner hidden"); }
 		public static void showInterstitial(int spot) { Engine.Print("Ad: interstitial " + spot); }
 
 		/// <summary>A shown video calls the registered method, as UnitySendMessage does.</summary>
