@@ -329,9 +329,14 @@ public class JobTests {
 		game.Printed("OpenURL: mailto:feedback@example.com?subject=Feedback");
 	}
 
+	/// <summary>The cross promotion keeps its icons for the whole run; each of its tests downloads anew.</summary>
+	static void ForgetIcons() {
+		typeof(CustomCrossPromo).GetField("promotionalSprites", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+	}
+
 	[Fact]
 	public void CrossPromotionShowsIconsAndReports() {
-		typeof(CustomCrossPromo).GetField("promotionalSprites", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		ForgetIcons();
 		lock (Play.Requests) Play.Requests.Clear();
 		Play.Serve = url => url.EndsWith("crossPromo.txt") ? Encoding.ASCII.GetBytes("com.example.one\r\ncom.example.two\ncom.example.racing")
 			: url.EndsWith(".png") ? new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 64, 0, 0, 0, 32 } : new byte[0];
@@ -355,7 +360,7 @@ public class JobTests {
 
 	[Fact]
 	public void CrossPromotionDownloadErrorStopsIt() {
-		typeof(CustomCrossPromo).GetField("promotionalSprites", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		ForgetIcons();
 		Play game = new Play().Do("wait 4");
 		game.Printed("Error .. 404 Not Found");
 		Assert.Null(game.Get<Image>("Menus/Cross Promo").sprite);
