@@ -205,8 +205,7 @@ public class VehicleSelection_Handler : MonoBehaviour {
         else{
             inColorPicker = false;
 
-            leftButton.SetActive(true);   
-            rightButton.SetActive(true);
+            leftRight_Button_Activity();
             videoCoins.SetActive(true);
             unlockCarsOnly.SetActive(false);
             coinBar.SetActive(true);

@@ -144,6 +144,7 @@ public class JobTests {
 		Assert.True(game.Active(Garage + "/Color Picker 0"));
 		game.Do("send \"" + Garage + "\" backVehicleSelection");
 		Assert.False(game.Active(Garage + "/Color Picker 0"));
+		Assert.False(game.Active(Garage + "/Left"));
 		Assert.True(game.Active(Garage));
 		game.Do("send \"" + Garage + "\" selectCurrentCar", "wait 0.3");
 		game.Printed("Sound: Voice Male 1");
