@@ -5,6 +5,11 @@ using UnityEngine;
 namespace com.unity3d.player {
 	public class UnityPlayer {
 		public static Activity currentActivity = new Activity();
+
+		/// <summary>Calls the method on the named game object in the next frame.</summary>
+		public static void UnitySendMessage(string gameObjectName, string methodName, string message) {
+			Engine.nextFrame.Add(() => GameObject.Find(gameObjectName)?.SendMessage(methodName, message));
+		}
 	}
 
 	public class Activity {
@@ -49,7 +54,7 @@ namespace org.roid.sharp {
 		/// <summary>A shown video calls the registered method, as UnitySendMessage does.</summary>
 		public static void showVideo() {
 			Engine.Print("Ad: video");
-			if (videoObject != null) GameObject.Find(videoObject)?.SendMessage(videoMethod, videoArgument);
+			if (videoObject != null) com.unity3d.player.UnityPlayer.UnitySendMessage(videoObject, videoMethod, videoArgument);
 		}
 	}
 }
@@ -63,7 +68,7 @@ namespace org.roid.purchase {
 			foreach (string id in org.roid.hms.billing.HMSBillingManager.owned) Send(purchaseFunction, id);
 		}
 
-		internal static void Send(string method, string id) { GameObject.Find(purchaseObject)?.SendMessage(method, id); }
+		internal static void Send(string method, string id) { com.unity3d.player.UnityPlayer.UnitySendMessage(purchaseObject, method, id); }
 	}
 }
 

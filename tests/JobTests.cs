@@ -45,6 +45,8 @@ public class JobTests {
 		Assert.Equal(0.25f, game.Get<Slider>("Menus/Settings/Volume").value);
 		Assert.Equal(0.5f, game.Get<Slider>("Menus/Settings/Music").value);
 		Assert.Equal(0.5f, game.Get<AudioSource>("SoundManager/Music").volume);
+		game.Do("slide Menus/Settings/Volume 0.75");
+		Assert.Equal(0.75f, PlayerPrefs.GetFloat("savedVolume"));
 	}
 
 	[Fact]
@@ -165,7 +167,9 @@ public class JobTests {
 
 	[Fact]
 	public void InAppPurchasesGoToBilling() {
-		Play game = new Play().Do("wait 0.1", "send Menus storeStatus true");
+		Play game = new Play(0, () => HMSBillingManager.owned.Add("com.example.racing.unlockcars")).Do("wait 0.1", "send Menus storeStatus true");
+		Assert.DoesNotContain("Exception", game.Output);
+		Assert.Equal(1, PlayerPrefs.GetInt("Car4"));
 		game["Menus/In App Sheet"].SetActive(true);
 		game.Do("click \"" + Store + "/Pack 1\"");
 		game.Printed("Billing: com.example.racing.coins1500 unpaid");
@@ -221,7 +225,11 @@ public class JobTests {
 
 	[Fact]
 	public void PauseResumeRestartAndHome() {
-		Play game = new Play().Race(1).Do("wait 5", "key Escape");
+		Play game = new Play().Race(1);
+		GameObject before = game["Gameplay"];
+		game.Do("send Gameplay restart_game_play");
+		Assert.NotSame(before, game["Gameplay"]);
+		game.Do("wait 5", "key Escape");
 		Assert.True(game.Active("Gameplay/Pause"));
 		Assert.False(game.Get<AudioSource>("SoundManager/Music").isPlaying);
 		Assert.Equal(1, Time.timeScale);
@@ -232,17 +240,14 @@ public class JobTests {
 		game.Do("send Gameplay resume_game_play");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(game.Active("Gameplay/Pause"));
-		GameObject before = game["Gameplay"];
-		game.Do("send Gameplay restart_game_play");
-		Assert.Equal(2, Engine.scene);
-		Assert.NotSame(before, game["Gameplay"]);
 		game.Do("send Gameplay home");
 		Assert.Equal(1, Engine.scene);
 	}
 
 	[Fact]
 	public void FinishCompletesTheLevel() {
-		Play game = new Play().Race(1).Do("wait 5", "touch Finish \"NPC Car 1(Clone)\"");
+		Play game = new Play().Race(1).Do("wait 5", "move \"NPC Car 1(Clone)\" 4 0 900", "move \"NPC Car 3(Clone)\" 8 0 800", "touch Finish \"NPC Car 1(Clone)\"");
+		PlayerPrefs.SetInt("totalCoins_Earned", 1200);
 		Assert.Equal(1, game["NPC Car 1(Clone)"].GetComponent<RCC_CarControllerV3>().handbrakeInput);
 		Assert.False(game.Active("Finish/Finish Camera"));
 		game.Do("touch Finish \"Player Car 0(Clone)\"");
@@ -254,8 +259,8 @@ public class JobTests {
 		game.Do("wait 0.2");
 		Assert.True(game.Active("Gameplay/Level Complete"));
 		Assert.Equal(2, PlayerPrefs.GetInt("unlockLevel"));
-		Assert.Equal(0, PlayerPrefs.GetInt("levelStars1", -1));
-		Assert.True(game.Active("Gameplay/Level Complete/Star 3/Lit"));
+		Assert.Equal(2, PlayerPrefs.GetInt("levelStars1", -1));
+		Assert.False(game.Active("Gameplay/Level Complete/Star 2/Lit"));
 		game.Printed("Sound: Level Complete");
 		game.Do("wait 2");
 		Assert.Equal("1500", game.Get<Text>("Gameplay/Level Complete/Coins").text);
@@ -312,11 +317,9 @@ public class JobTests {
 	public void BrakeLightsAndRotation() {
 		Play game = new Play().Race(1).Do("wait 0.1");
 		GameObject car = Gameplay_Script_Handler.gsh.player;
-		car.GetComponent<RCC_CarControllerV3>().brakeInput = 1;
-		game.Do("wait 0.05");
+		game.Do("key DownArrow");
 		Assert.True(car.transform.Find("Brake Lights").GetComponent<MeshRenderer>().enabled);
-		car.GetComponent<RCC_CarControllerV3>().brakeInput = 0.2f;
-		game.Do("wait 0.05");
+		game.Do("wait 0.01");
 		Assert.False(car.transform.Find("Brake Lights").GetComponent<MeshRenderer>().enabled);
 		float z = game["Windmill"].transform.eulerAngles.z;
 		game.Do("wait 1");

@@ -194,30 +194,29 @@ public class RuleTests {
 	[Fact]
 	public void EachProductUnpaidThenPaid() {
 		Play game = new Play().Do("wait 0.1");
-		MyStoreHandler store = MyStoreHandler.myStoreInstance;
 		for (int i = 0; i < 7; i++) {
-			store.buyInProduct(i);
+			game.Do("send Store buyInProduct " + i);
 			Assert.Contains("Billing: " + Scenes.SkuIds[i] + " unpaid", game.Output);
 		}
 		Assert.Equal(500, game.Coins);
 		Assert.Equal(0, PlayerPrefs.GetInt("unlockAllCars"));
 		foreach (string id in Scenes.SkuIds) HMSBillingManager.paid.Add(id);
-		store.buyInProduct(0);
+		game.Do("send Store buyInProduct 0");
 		Assert.Equal(1, PlayerPrefs.GetInt("removeAds"));
 		int banners = game.Output.Split('\n').Count(l => l == "Ad: banner");
 		game.Do("send Menus backButton");
 		Assert.Equal(banners, game.Output.Split('\n').Count(l => l == "Ad: banner"));
-		store.buyInProduct(1);
+		game.Do("send Store buyInProduct 1");
 		Assert.Equal(12, PlayerPrefs.GetInt("unlockLevel"));
 		Assert.False(game.Active("Menus/Main Menu/MM_Buttons/Unlock Levels"));
-		store.buyInProduct(2); store.buyInProduct(3); store.buyInProduct(4);
+		game.Do("send Store buyInProduct 2", "send Store buyInProduct 3", "send Store buyInProduct 4");
 		Assert.Equal(500 + 1500 + 4000 + 10000, game.Coins);
-		store.buyInProduct(5);
+		game.Do("send Store buyInProduct 5");
 		Assert.Equal(1, PlayerPrefs.GetInt("Car4"));
 		Assert.False(game.Active("Menus/Store Screen/Store Scrol/Store/Unlock Cars Only"));
 		Assert.False(game.Active("Menus/Main Menu/MM_Buttons/Unlock All"));
 		PlayerPrefs.SetInt("unlockLevel", 1);
-		store.buyInProduct(6);
+		game.Do("send Store buyInProduct 6");
 		Assert.Equal(12, PlayerPrefs.GetInt("unlockLevel"));
 	}
 
