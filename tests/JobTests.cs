@@ -231,7 +231,7 @@ public class JobTests {
 		Assert.NotSame(before, game["Gameplay"]);
 		game.Do("wait 5", "key Escape");
 		Assert.True(game.Active("Gameplay/Pause"));
-		Assert.False(game.Get<AudioSource>("SoundManager/Music").isPlaying);
+		game.Printed("Sound stopped: Race Music");
 		Assert.Equal(1, Time.timeScale);
 		game.Do("wait 0.5");
 		Assert.True(Time.timeScale < 0.001f);
@@ -315,12 +315,9 @@ public class JobTests {
 
 	[Fact]
 	public void BrakeLightsAndRotation() {
-		Play game = new Play().Race(1).Do("wait 0.1");
-		GameObject car = Gameplay_Script_Handler.gsh.player;
-		game.Do("key DownArrow");
-		Assert.True(car.transform.Find("Brake Lights").GetComponent<MeshRenderer>().enabled);
-		game.Do("wait 0.01");
-		Assert.False(car.transform.Find("Brake Lights").GetComponent<MeshRenderer>().enabled);
+		Play game = new Play().Race(1).Do("wait 0.1", "key DownArrow", "show \"Player Car 0(Clone)/Brake Lights\"", "show \"Player Car 0(Clone)/Brake Lights\"");
+		game.Printed("Brake Lights: active, renderer on");
+		game.Printed("Brake Lights: active, renderer off");
 		float z = game["Windmill"].transform.eulerAngles.z;
 		game.Do("wait 1");
 		Assert.InRange(game["Windmill"].transform.eulerAngles.z - z, 85, 95);
