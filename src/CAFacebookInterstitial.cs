@@ -25,6 +25,8 @@ public class CAFacebookInterstitial : AdNetwork
     // be replaced and its callbacks bound again.
     if (this.isLoading || this.isAdAvailable)
       return;
+    if (this.interstitialAd != null)
+      this.interstitialAd.Dispose();
     this.interstitialAd = new InterstitialAd(this.appKey);
     this.interstitialAd.Register(ConsoliAds.Instance.gameObject);
     this.interstitialAd.InterstitialAdDidLoad = (FBInterstitialAdBridgeCallback) (() =>

@@ -25,6 +25,8 @@ public class CAFacebookRewardedVideo : AdNetwork
     // kept.
     if (this.isAdAvailable || this.isLoading)
       return;
+    if (this.rewardedVideoAd != null)
+      this.rewardedVideoAd.Dispose();
     this.rewardedVideoAd = new RewardedVideoAd(this.appKey);
     this.rewardedVideoAd.Register(ConsoliAds.Instance.gameObject);
     this.rewardedVideoAd.RewardedVideoAdDidLoad = (FBRewardedVideoAdBridgeCallback) (() =>

@@ -28,7 +28,7 @@ internal class CASupersonicManager
     // Callbacks and user ID are configured before init, so they apply from the start.
     IronSourceConfig.Instance.setClientSideCallbacks(true);
     IronSource.Agent.validateIntegration();
-    IronSource.Agent.setUserId("uniqueUserId");
+    IronSource.Agent.setUserId(UnityEngine.SystemInfo.deviceUniqueIdentifier);
     IronSource.Agent.init(appKey);
   }
 }

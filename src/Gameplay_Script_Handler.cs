@@ -280,8 +280,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
         }
         hide_all_game_play_buttons();
         
-        // The game keeps running for half a second before it freezes. The pause dialog is shown at
-        // once, before the freeze.
+        // The game keeps running for half a second before it freezes, unless resumed by then. The
+        // pause dialog is shown at once, before the freeze.
         StartCoroutine(delayedTimeScaler_Pause());
 
         pause_dailoug.SetActive(true);
@@ -291,6 +291,8 @@ public class Gameplay_Script_Handler : MonoBehaviour
     IEnumerator delayedTimeScaler_Pause()
     {
         yield return new WaitForSeconds(0.5f);
+        if (!pause_dailoug.activeSelf)
+            yield break;
         // Time is slowed almost to a stop instead of being set to 0, so that only resume or a
         // scene load restores it to 1.
         Time.timeScale = 0.0000001f;

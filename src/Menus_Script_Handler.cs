@@ -184,14 +184,14 @@ public class  Menus_Script_Handler : MonoBehaviour{
 
 		showMainMenuAds();
 
-		// Opens level selection and goes straight to the stored level, then clears the flag so
-		// this happens once. ChartBoastPart set to 1 makes the next showMainMenuAds call show an
-		// ad.
+		// Opens level selection and goes straight to the stored level (at most the last one), then
+		// clears the flag so this happens once. ChartBoastPart set to 1 makes the next
+		// showMainMenuAds call show an ad.
 		if (PlayerPrefs.GetString("Coming_From_GP").Equals("Yes"))
 		{
 			playButton();
 			playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
-			PlayLevel(playerPrefUnlockValue);
+			PlayLevel(System.Math.Min(playerPrefUnlockValue, level.Length));
 			vsh.SelectionButtonEvent("Right");
 			PlayerPrefs.DeleteKey("Coming_From_GP");
 			PlayerPrefs.SetInt("ChartBoastPart", 1);

@@ -16,13 +16,12 @@ public class RespawnCheckPoint : MonoBehaviour {
 	public void OnTriggerEnter(Collider other){
 
 		if (other.GetComponent<RCC_CarControllerV3> ()) {
-			
+			StartCoroutine (DelayedRespawn (other.gameObject));
 			if (other.GetComponent<RCC_CarControllerV3> ().CompareTag ("Player")) {
 			
 				Debug.Log("lordetec--RespawnCheckPoint--失败掉坑了:");
 				toastText("注意合理使用氮气或升级赛车哦!");
 			}
-			StartCoroutine (DelayedRespawn (other.gameObject));
 
 
 		}

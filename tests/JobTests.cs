@@ -240,6 +240,8 @@ public class JobTests {
 		game.Do("send Gameplay resume_game_play");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(game.Active("Gameplay/Pause"));
+		game.Do("key Escape", "wait 0.2", "send Gameplay resume_game_play", "wait 0.5");
+		Assert.Equal(1, Time.timeScale);
 		game.Do("send Gameplay home");
 		Assert.Equal(1, Engine.scene);
 	}

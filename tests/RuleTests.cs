@@ -67,6 +67,8 @@ public class RuleTests {
 
 	[Fact]
 	public void ConsoliAdsRewardedVideoAndIronSourceStartOnce() {
+		// ironSource starts once a run; this run starts it anew.
+		typeof(CASupersonicManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		Play game = new Play().Do("wait 0.1");
 		CARewardedVideo video = new CARewardedVideo { appKey = "app", type = 2 };
 		video.initialize("ConsoliAds", "device");
@@ -76,6 +78,7 @@ public class RuleTests {
 		game.Printed("ConsoliAds: rewarded video shown 2");
 		game.Do("send ConsoliAds OnApplicationPause true");
 		game.Printed("ConsoliAds: stats sent for device");
+		game.Printed("ironSource: user " + SystemInfo.deviceUniqueIdentifier);
 		CASupersonicManager.Instance.startSupersonic("another");
 		Assert.DoesNotContain("ironSource: init another", game.Output);
 	}
@@ -189,6 +192,9 @@ public class RuleTests {
 		Assert.True(game.Active("Menus/Level Selection/Level 12/Unlocked"));
 		Assert.False(game.Active("Menus/Main Menu/MM_Buttons/Unlock Levels"));
 		Assert.False(game.Active("Menus/Main Menu/MM_Buttons/Rewarded Ad"));
+		game.Race(12).Do("send Gameplay yesDialoug", "wait 0.1");
+		Assert.DoesNotContain("Exception", game.Output);
+		Assert.True(game.Active("Menus/Vehicle Selection Canvas"));
 	}
 
 	[Fact]

@@ -115,7 +115,10 @@ public class CustomCrossPromo : MonoBehaviour {
 	}
 
 	void OnDisable () {
-		// Stops the rotation; re-enabling starts start again, which schedules it anew.
+		// Stops the rotation; re-enabling starts start again, which schedules it anew. Before the
+		// rotation is scheduled the icons are still downloading, so the partial list is dropped.
+		if (!IsInvoking ("verifyTextures"))
+			promotionalSprites.Clear ();
 		CancelInvoke ("verifyTextures");
 	}
 
@@ -148,6 +151,8 @@ public class CustomCrossPromo : MonoBehaviour {
 
 	public void onClick()
 	{
+		if (currentPromotionIndex < 0)
+			return;
 		try{
 			StartCoroutine(updateClickCounter());
 		}catch(Exception e){}
