@@ -7,10 +7,6 @@ public class CAFacebookInterstitial : AdNetwork
   private bool isAdAvailable;
   private bool isLoading;
 
-  public CAFacebookInterstitial()
-  {
-  }
-
   public override void initialize(string gameObjectName, string uniqueDeviceID)
   {
     this.isInitialized = true;
@@ -29,19 +25,19 @@ public class CAFacebookInterstitial : AdNetwork
       this.interstitialAd.Dispose();
     this.interstitialAd = new InterstitialAd(this.appKey);
     this.interstitialAd.Register(ConsoliAds.Instance.gameObject);
-    this.interstitialAd.InterstitialAdDidLoad = (FBInterstitialAdBridgeCallback) (() =>
+    this.interstitialAd.InterstitialAdDidLoad = () =>
     {
       this.isAdAvailable = true;
       this.isLoading = false;
       ConsoliAds.Instance.onAdLoadSuccessfully(this.type);
-    });
-    this.interstitialAd.InterstitialAdDidFailWithError = (FBInterstitialAdBridgeErrorCallback) ((error) =>
+    };
+    this.interstitialAd.InterstitialAdDidFailWithError = (error) =>
     {
       this.isAdAvailable = false;
       this.isLoading = false;
       ConsoliAds.Instance.onAdLoadFailed(this.type);
-    });
-    this.interstitialAd.InterstitialAdWillLogImpression = (FBInterstitialAdBridgeCallback) (() =>
+    };
+    this.interstitialAd.InterstitialAdWillLogImpression = () =>
     {
       // Reports the show only once per loaded ad, so a repeated impression callback is ignored.
       if (this.isAdAvailable)
@@ -49,9 +45,9 @@ public class CAFacebookInterstitial : AdNetwork
         ConsoliAds.Instance.onInterstitialAdShown(this.type);
         this.isAdAvailable = false;
       }
-    });
-    this.interstitialAd.InterstitialAdDidClick = (FBInterstitialAdBridgeCallback) (() => ConsoliAds.Instance.onAdClick(this.type));
-    this.interstitialAd.interstitialAdDidClose = (FBInterstitialAdBridgeCallback) (() =>
+    };
+    this.interstitialAd.InterstitialAdDidClick = () => ConsoliAds.Instance.onAdClick(this.type);
+    this.interstitialAd.interstitialAdDidClose = () =>
     {
       ConsoliAds.Instance.onAdClosed(this.type);
       this.isAdAvailable = false;
@@ -60,7 +56,7 @@ public class CAFacebookInterstitial : AdNetwork
       if (ConsoliAds.Instance.IsRTB())
         return;
       this.requestAd(1);
-    });
+    };
     this.interstitialAd.LoadAd();
     this.isLoading = true;
   }

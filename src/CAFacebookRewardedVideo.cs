@@ -7,10 +7,6 @@ public class CAFacebookRewardedVideo : AdNetwork
   private bool isAdAvailable;
   private bool isLoading;
 
-  public CAFacebookRewardedVideo()
-  {
-  }
-
   public override void initialize(string gameObjectName, string uniqueDeviceID)
   {
     // Unlike the interstitial, nothing is requested here, so the first load must come through
@@ -29,19 +25,19 @@ public class CAFacebookRewardedVideo : AdNetwork
       this.rewardedVideoAd.Dispose();
     this.rewardedVideoAd = new RewardedVideoAd(this.appKey);
     this.rewardedVideoAd.Register(ConsoliAds.Instance.gameObject);
-    this.rewardedVideoAd.RewardedVideoAdDidLoad = (FBRewardedVideoAdBridgeCallback) (() =>
+    this.rewardedVideoAd.RewardedVideoAdDidLoad = () =>
     {
       this.isAdAvailable = true;
       ConsoliAds.Instance.onAdLoadSuccessfully(this.type);
       this.isLoading = false;
-    });
-    this.rewardedVideoAd.RewardedVideoAdDidFailWithError = (FBRewardedVideoAdBridgeErrorCallback) ((error) =>
+    };
+    this.rewardedVideoAd.RewardedVideoAdDidFailWithError = (error) =>
     {
       this.isAdAvailable = false;
       ConsoliAds.Instance.onAdLoadFailed(this.type);
       this.isLoading = false;
-    });
-    this.rewardedVideoAd.RewardedVideoAdWillLogImpression = (FBRewardedVideoAdBridgeCallback) (() =>
+    };
+    this.rewardedVideoAd.RewardedVideoAdWillLogImpression = () =>
     {
       // The impression counts as completion. The reward is reported before the show, and only once
       // per loaded ad.
@@ -50,16 +46,16 @@ public class CAFacebookRewardedVideo : AdNetwork
       this.isAdAvailable = false;
       ConsoliAds.Instance.onRewardedVideoAdCompleted(this.type);
       ConsoliAds.Instance.onRewardedVideoAdShown(this.type);
-    });
-    this.rewardedVideoAd.RewardedVideoAdDidClick = (FBRewardedVideoAdBridgeCallback) (() => ConsoliAds.Instance.onRewardedVideoAdClicked(this.type));
+    };
+    this.rewardedVideoAd.RewardedVideoAdDidClick = () => ConsoliAds.Instance.onRewardedVideoAdClicked(this.type);
     // No automatic reload after closing, whatever the RTB setting, so another requestAd call is
     // needed.
-    this.rewardedVideoAd.rewardedVideoAdDidClose = (FBRewardedVideoAdBridgeCallback) (() =>
+    this.rewardedVideoAd.rewardedVideoAdDidClose = () =>
     {
       ConsoliAds.Instance.onAdClosed(this.type);
       this.isAdAvailable = false;
       this.isLoading = false;
-    });
+    };
     this.rewardedVideoAd.LoadAd();
     this.isLoading = true;
   }

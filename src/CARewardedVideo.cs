@@ -1,9 +1,5 @@
 public class CARewardedVideo : AdNetwork
 {
-  public CARewardedVideo()
-  {
-  }
-
   public override void initialize(
     string gameObjectName,
     string uniqueDeviceID)
