@@ -21,8 +21,8 @@ namespace Unity.IO.Compression {
                 bytesToCopy = Math.Min(input.Count,
                     output.FreeBytes - PaddingSize - output.BitsInBuffer); //Byte aligned, needs 5 buffer space 
                 // Caps the copy at 65531, below the 16-bit LEN limit of 65535.
-                if (bytesToCopy > 65531) {
-                    bytesToCopy = 65531;
+                if (bytesToCopy > MaxUncompressedBlockSize - PaddingSize) {
+                    bytesToCopy = MaxUncompressedBlockSize - PaddingSize;
                 }
             }
 
