@@ -56,9 +56,7 @@ public class RespawnCheckPoint : MonoBehaviour {
 		currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
 			{
 				AndroidJavaObject javaString = new AndroidJavaObject("java.lang.String", str.ToString());
-				// The local is named for the short length but reads LENGTH_LONG.
-				int LENGTH_SHORT = Toast.GetStatic<int>("LENGTH_LONG");
-				AndroidJavaObject javaObject = Toast.CallStatic<AndroidJavaObject>("makeText", context, javaString, LENGTH_SHORT);
+				AndroidJavaObject javaObject = Toast.CallStatic<AndroidJavaObject>("makeText", context, javaString, Toast.GetStatic<int>("LENGTH_LONG"));
 				javaObject.Call("show");
 			}));
 	}
