@@ -59,7 +59,6 @@ public class Gameplay_Script_Handler : MonoBehaviour
         // Level numbers start at 1. totalLevels is indexed by the level number itself, while
         // objectiveText is indexed by level minus one.
         selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
-        selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
         unlockedLevel_Prefs = PlayerPrefs.GetInt("unlockLevel", 1);
 
         // Time scale carries over between scenes, so it is reset here in case the previous scene
