@@ -243,8 +243,8 @@ public class  Menus_Script_Handler : MonoBehaviour{
 		StoreScreen.transform.Find("Store Scrol/Store/Remove Ads Only").gameObject.SetActive(false);
 		StoreScreen.transform.Find("Store Scrol").GetComponent<ScrollRect>().enabled= false;
 		onChinesizationStore();
-		Transform panent_tr = StoreScreen.transform.Find("Store Scrol").transform;
-		panent_tr.localPosition=new Vector3(0, panent_tr.localPosition.y, 0);
+		Transform parent_tr = StoreScreen.transform.Find("Store Scrol").transform;
+		parent_tr.localPosition=new Vector3(0, parent_tr.localPosition.y, 0);
 		Transform tr = StoreScreen.transform.Find("Store Scrol/Store");
 		tr.transform.localPosition = new Vector3(130, tr.transform.localPosition.y, 0);
 		Debug.Log("lordetec--Menus_Script_Handler--Start:" + StoreScreen.transform.Find("Store Scrol").transform.localPosition.x+ "子对象：" + StoreScreen.transform.Find("Store Scrol/Store").transform.localPosition.x+"宽度："+ StoreScreen.transform.Find("Store Scrol").GetComponent<RectTransform>().rect.width);
@@ -607,83 +607,83 @@ public class  Menus_Script_Handler : MonoBehaviour{
 	public GameObject unlockAllCarButton;
 	void onChinesizationStore()
 	{
-		Transform store2 = StoreScreen.transform.Find("Store Scrol/Store");
+		Transform store = StoreScreen.transform.Find("Store Scrol/Store");
 
-		store2.transform.localScale = Vector3.one * 0.8f;
+		store.transform.localScale = Vector3.one * 0.8f;
 
 		// The listener is added in code, so each call to this method adds another copy. It is only
 		// called from Start. The native bridge is told to call WatchVideoComplete on this
 		// GameObject by name, so renaming the object breaks the coin reward.
-		store2.transform.Find("Vid for Coins").GetComponent<Button>().onClick.AddListener(() => {
+		store.transform.Find("Vid for Coins").GetComponent<Button>().onClick.AddListener(() => {
 			(new AndroidJavaClass("org.roid.sharp.ILBridge")).CallStatic("setVideoCompleteCallback", gameObject.name,"WatchVideoComplete","rewardId");
 			MyAdvertisementManager.OnShowVideoAds();
 			Debug.Log("lordetec--Vid for Coins--onClick");
 		});
-		store2.transform.Find("Pack 1").GetComponent<Button>().onClick.AddListener(() => {
+		store.transform.Find("Pack 1").GetComponent<Button>().onClick.AddListener(() => {
 			MyStoreHandler.myStoreInstance.buyInProduct(2);
 			Debug.Log("lordetec--Pack1--onClick");
 		});
-		store2.transform.Find("Pack 2").GetComponent<Button>().onClick.AddListener(() => {
+		store.transform.Find("Pack 2").GetComponent<Button>().onClick.AddListener(() => {
 			MyStoreHandler.myStoreInstance.buyInProduct(3);
 			Debug.Log("lordetec--Pack2--onClick");
 		});
-		store2.transform.Find("Pack 3").GetComponent<Button>().onClick.AddListener(() => {
+		store.transform.Find("Pack 3").GetComponent<Button>().onClick.AddListener(() => {
 			MyStoreHandler.myStoreInstance.buyInProduct(4);
 			Debug.Log("lordetec--Pack3--onClick");
 		});
-		store2.transform.Find("Unlock Cars Only").GetComponent<Button>().onClick.AddListener(() => {
+		store.transform.Find("Unlock Cars Only").GetComponent<Button>().onClick.AddListener(() => {
 			Debug.Log("lordetec--Unlock Cars Only--onClick");
 			MyStoreHandler.myStoreInstance.buyInProduct(5);
 		});
-		store2.transform.Find("Unlock Eveything").GetComponent<Button>().onClick.AddListener(() => {
+		store.transform.Find("Unlock Eveything").GetComponent<Button>().onClick.AddListener(() => {
 			Debug.Log("lordetec--Unlock Eveything--onClick");
 			MyStoreHandler.myStoreInstance.buyInProduct(6);
 		});
-		store2.transform.Find("Unlock Levels Only").GetComponent<Button>().onClick.AddListener(() => {
+		store.transform.Find("Unlock Levels Only").GetComponent<Button>().onClick.AddListener(() => {
 			Debug.Log("lordetec--Unlock Levels Only--onClick");
 			MyStoreHandler.myStoreInstance.buyInProduct(1);
 		});
 
 		// Relabels the rewarded-video tile as 300 coins; keep this text in step with the +300
 		// granted in WatchVideoComplete.
-		store2.transform.Find("Vid for Coins/Text (1)").GetComponent<Text>().text = "300金币";
+		store.transform.Find("Vid for Coins/Text (1)").GetComponent<Text>().text = "300金币";
 		// Rotates four tile positions: the video tile takes Pack 3's slot, Pack 1 takes the video
 		// tile's old slot, Pack 2 takes Pack 1's and Pack 3 takes Pack 2's. All old positions are
 		// read before any is written, so the order of these reads matters.
-		Vector3 temp=store2.transform.Find("Vid for Coins").transform.localPosition;
-		store2.transform.Find("Vid for Coins").transform.localPosition = store2.transform.Find("Pack 3").transform.localPosition;
-		Vector3 pack1 = store2.transform.Find("Pack 1").transform.localPosition;
-		Vector3 pack2 = store2.transform.Find("Pack 2").transform.localPosition;
-		store2.transform.Find("Pack 1").transform.localPosition = temp; 
-		store2.transform.Find("Pack 2").transform.localPosition = pack1;
-		store2.transform.Find("Pack 3").transform.localPosition = pack2;
-		store2.transform.Find("Pack 1/Text").GetComponent<Text>().text = "1500金币";
-		store2.transform.Find("Pack 1/Text (1)").GetComponent<Text>().text = "2 元";
-		store2.transform.Find("Pack 2/Text").GetComponent<Text>().text = "4000金币";
-		store2.transform.Find("Pack 2/Text (1)").GetComponent<Text>().text = "4 元";
-		store2.transform.Find("Pack 3/Text").GetComponent<Text>().text = "10000金币";
-		store2.transform.Find("Pack 3/Text (1)").GetComponent<Text>().text = "8 元";
-		store2.transform.Find("Unlock Cars Only/Text").GetComponent<Text>().text = "解锁全部车型";
-		unlockAllCarButton= store2.transform.Find("Unlock Cars Only").gameObject;
+		Vector3 vidForCoins=store.transform.Find("Vid for Coins").transform.localPosition;
+		store.transform.Find("Vid for Coins").transform.localPosition = store.transform.Find("Pack 3").transform.localPosition;
+		Vector3 pack1 = store.transform.Find("Pack 1").transform.localPosition;
+		Vector3 pack2 = store.transform.Find("Pack 2").transform.localPosition;
+		store.transform.Find("Pack 1").transform.localPosition = vidForCoins; 
+		store.transform.Find("Pack 2").transform.localPosition = pack1;
+		store.transform.Find("Pack 3").transform.localPosition = pack2;
+		store.transform.Find("Pack 1/Text").GetComponent<Text>().text = "1500金币";
+		store.transform.Find("Pack 1/Text (1)").GetComponent<Text>().text = "2 元";
+		store.transform.Find("Pack 2/Text").GetComponent<Text>().text = "4000金币";
+		store.transform.Find("Pack 2/Text (1)").GetComponent<Text>().text = "4 元";
+		store.transform.Find("Pack 3/Text").GetComponent<Text>().text = "10000金币";
+		store.transform.Find("Pack 3/Text (1)").GetComponent<Text>().text = "8 元";
+		store.transform.Find("Unlock Cars Only/Text").GetComponent<Text>().text = "解锁全部车型";
+		unlockAllCarButton= store.transform.Find("Unlock Cars Only").gameObject;
 		// The "Unlock Cars Only" tile stays hidden once the cars are owned (flag value 1).
 		if (PlayerPrefs.GetInt("unlockAllCars") == 1)
 		{
 			unlockAllCarButton.gameObject.SetActive(false);
 		}
-		store2.transform.Find("Unlock Eveything/Text").GetComponent<Text>().text = "解锁全部车型和关卡";
-		store2.transform.Find("Unlock Levels Only/Text").GetComponent<Text>().text = "解锁全部关卡";
+		store.transform.Find("Unlock Eveything/Text").GetComponent<Text>().text = "解锁全部车型和关卡";
+		store.transform.Find("Unlock Levels Only/Text").GetComponent<Text>().text = "解锁全部关卡";
 		// Each price label is a clone of the button's own Text so it keeps that font and style; it
 		// is then re-parented, moved to the last sibling so it draws on top, and placed 170 units
 		// below the button centre.
-		GameObject price1= GameObject.Instantiate(store2.transform.Find("Unlock Cars Only/Text").gameObject);
+		GameObject price1= GameObject.Instantiate(store.transform.Find("Unlock Cars Only/Text").gameObject);
 		price1.GetComponent<Text>().text = "16 元";
-		price1.transform.parent = store2.transform.Find("Unlock Cars Only");
+		price1.transform.parent = store.transform.Find("Unlock Cars Only");
 		price1.transform.SetAsLastSibling();
-		GameObject price2 = GameObject.Instantiate(store2.transform.Find("Unlock Eveything/Text").gameObject);
+		GameObject price2 = GameObject.Instantiate(store.transform.Find("Unlock Eveything/Text").gameObject);
 		price2.GetComponent<Text>().text = "18 元";
-		price2.transform.parent = store2.transform.Find("Unlock Eveything");
+		price2.transform.parent = store.transform.Find("Unlock Eveything");
 		price2.transform.SetAsLastSibling();
-		GameObject price3 = GameObject.Instantiate(store2.transform.Find("Unlock Levels Only/Text").gameObject);
+		GameObject price3 = GameObject.Instantiate(store.transform.Find("Unlock Levels Only/Text").gameObject);
 		price3.GetComponent<Text>().text = "3 元";
 		// Best-fit is turned off so the fixed size of 35 holds and the cloned label does not
 		// shrink to fit the copied rect.
@@ -693,7 +693,7 @@ public class  Menus_Script_Handler : MonoBehaviour{
 		price2.GetComponent<Text>().resizeTextForBestFit = false;
 		price3.GetComponent<Text>().fontSize = 35;
 		price3.GetComponent<Text>().resizeTextForBestFit = false;
-		price3.transform.parent = store2.transform.Find("Unlock Levels Only");
+		price3.transform.parent = store.transform.Find("Unlock Levels Only");
 		price3.transform.SetAsLastSibling();
 		price1.transform.localPosition = new Vector3(0, -170, 0);
 		price2.transform.localPosition = new Vector3(0, -170, 0);
