@@ -39,7 +39,7 @@ public class CustomCrossPromo : MonoBehaviour {
 			}
 			log(url);
 
-			Texture2D test = new Texture2D (4, 4, TextureFormat.Alpha8, false); 
+			Texture2D icon = new Texture2D (4, 4, TextureFormat.Alpha8, false); 
 			WWW www = new WWW(url);
 			yield return www;
 
@@ -48,17 +48,17 @@ public class CustomCrossPromo : MonoBehaviour {
 				haltEverything = true;
 			}
 			else{
-				log("Done.."+test.texelSize);
-				if(test != null)
+				log("Done.."+icon.texelSize);
+				if(icon != null)
 				{
-					www.LoadImageIntoTexture(test);
+					www.LoadImageIntoTexture(icon);
 		
 					// The running app's own package is downloaded but never added to the rotation.
 					if(ApplicationPackage.Equals(packages[i]))
 					{
 					}
 					else
-						promotionalSprites.Add (new CustomSprite(test,packages[i]));
+						promotionalSprites.Add (new CustomSprite(icon,packages[i]));
 				}
 			}
 		}	
