@@ -17,7 +17,7 @@ public class Player_NPC_Spawner : MonoBehaviour {
 		Debug.Log("sasa--选择的汽车是：" + selectedCar_Number);
 		GameObject car = Instantiate (playerCars[selectedCar_Number], spawnPositions_Player.transform.position, spawnPositions_Player.transform.rotation);
 
-		RCC_CarControllerV3 car_script1;
+		RCC_CarControllerV3 car_script;
 
 		mainCamera.GetComponent<RCC_Camera> ().SetPlayerCar (car);
 
@@ -35,13 +35,13 @@ public class Player_NPC_Spawner : MonoBehaviour {
 		Gameplay_Script_Handler.gsh.player = car;
 
 
-		car_script1 = Gameplay_Script_Handler.gsh.player.GetComponent<RCC_CarControllerV3> ();
+		car_script = Gameplay_Script_Handler.gsh.player.GetComponent<RCC_CarControllerV3> ();
 
 		if (selectedCar_Number == 0)
 		{
-			car_script1.maxspeed = 230;
-			car_script1.maxEngineRPM = 6000f;
-			car_script1.engineTorque = 6000f;
+			car_script.maxspeed = 230;
+			car_script.maxEngineRPM = 6000f;
+			car_script.engineTorque = 6000f;
 		}
 
 
@@ -49,7 +49,7 @@ public class Player_NPC_Spawner : MonoBehaviour {
 
 
 
-        Debug.Log("sasa汽车最大速度是：" + car_script1.maxspeed + "加速度：" + car_script1.maxEngineRPM +"引擎：" + car_script1.engineTorque);
+        Debug.Log("sasa汽车最大速度是：" + car_script.maxspeed + "加速度：" + car_script.maxEngineRPM +"引擎：" + car_script.engineTorque);
 	}
 
 
