@@ -44,12 +44,12 @@ public class MyStoreHandler : MonoBehaviour  , IGSSInAppPurchases  {
 	
 	void OnEnable() {
 
-		ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted2;
+		ConsoliAds.onRewardedVideoAdShownEvent += rewardedAdCompleted;
 	}
 
 	void OnDisable() {
 		
-		ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted2;
+		ConsoliAds.onRewardedVideoAdShownEvent -= rewardedAdCompleted;
 
 	}
 
@@ -120,7 +120,7 @@ public class MyStoreHandler : MonoBehaviour  , IGSSInAppPurchases  {
 	{
 		ConsoliPELDERIXUtills.showRewardedVideo ();
 	}
-	void rewardedAdCompleted2() {
+	void rewardedAdCompleted() {
 		if (inMyStoreRewardedAds){
 			ConsoliPELDERIXUtills.logScreen("Rewarded video ad completed now giving reward of: "+videoReward+" Coins");
 			myStoreInstance.setTotalCoins(myStoreInstance.getTotalCoins()+videoReward);
