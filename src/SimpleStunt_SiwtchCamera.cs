@@ -25,7 +25,7 @@ public class SimpleStunt_SiwtchCamera : MonoBehaviour
 			transform.GetChild (0).GetComponent<UnityStandardAssets.Utility.SmoothFollow> ().target = col.transform;
 
 
-			StartCoroutine (delayeCameraDisabled ());
+			StartCoroutine (delayedCameraDisabled ());
 
 
 		}
@@ -33,7 +33,7 @@ public class SimpleStunt_SiwtchCamera : MonoBehaviour
 
 
 	}
-	private IEnumerator delayeCameraDisabled()
+	private IEnumerator delayedCameraDisabled()
 	{
 		yield return new WaitForSeconds (UnityEngine.Random.Range (1f,2f));
 		Time.timeScale = 1f;
